@@ -75,7 +75,7 @@ namespace SolviLor
             Synch_Rate = 5;
 
             log = new MaxLogViewer.MaxEvents();
-            conf_file = log.GetStartupPath() + @"\Kitchen_Print_Config.txt";
+            conf_file = System.IO.Path.Combine(log.GetStartupPath(), "Kitchen_Print_Config.txt");
         }
 
         public void Save_config(Kitchen_Printing_Settings cnf)
