@@ -83,7 +83,10 @@ namespace SolviLor
             try {
                 var x = new System.Xml.Serialization.XmlSerializer(typeof(Kitchen_Printing_Settings));
                 System.IO.StringWriter writer = new System.IO.StringWriter();
-                x.Serialize(writer, cnf);
+                // The password is kept in the file encrypted for this Windows user
+                var copy = (Kitchen_Printing_Settings)cnf.MemberwiseClone();
+                if (cnf.Password != null) copy.Password = Convert.ToBase64String(System.Security.Cryptography.ProtectedData.Protect(System.Text.Encoding.UTF8.GetBytes(cnf.Password), null, System.Security.Cryptography.DataProtectionScope.CurrentUser));
+                x.Serialize(writer, copy);
                 string s = writer.ToString();
                 writer.Close();
                 System.IO.File.WriteAllText(conf_file, s);
@@ -111,10 +114,13 @@ namespace SolviLor
                 var SettingsObj = (Kitchen_Printing_Settings)x.Deserialize(objStreamReader);
                 objStreamReader.Close();
                 objStreamReader.Dispose();
+                // A password saved before it was encrypted is kept as it stands
+                try { SettingsObj.Password = System.Text.Encoding.UTF8.GetString(System.Security.Cryptography.ProtectedData.Unprotect(Convert.FromBase64String(SettingsObj.Password), null, System.Security.Cryptography.DataProtectionScope.CurrentUser)); } catch (Exception) { }
                 return SettingsObj;
 
-            } catch (Exception) {
+            } catch (Exception ex) {
                 // Return default object on error
+                log.Message(ex.Message, System.Diagnostics.EventLogEntryType.Error);
                 return new Kitchen_Printing_Settings();
             }
         }

@@ -18,10 +18,10 @@ public class Kitchen_Printing_Settings_Tests : IDisposable
     [Fact]
     public void Saved_Settings_Load_Back()
     {
-        var cnf = new Kitchen_Printing_Settings { Server_Name = "srv", Database_Name = "db", User_id = "usr", Password = "pw",
+        var cnf = new Kitchen_Printing_Settings { Server_Name = "srv", Database_Name = "db", User_id = "usr", Password = "pass-word",
             Company_master_id = 2, Branch_master_id = 3, Synch_Rate = 9, Print_Total_Price_In_Kitchen = true };
         cnf.Save_config(cnf);
-        Assert.True(File.Exists(conf_file));
+        Assert.DoesNotContain("pass-word", File.ReadAllText(conf_file));
         var got = new Kitchen_Printing_Settings().Load_Config();
         foreach (var p in typeof(Kitchen_Printing_Settings).GetProperties())
             Assert.Equal(p.GetValue(cnf), p.GetValue(got));
