@@ -80,12 +80,12 @@ namespace SolviLor
         public void Save_config(Kitchen_Printing_Settings cnf)
         {
             try {
-                var x = new System.Xml.Serialization.XmlSerializer(typeof(Kitchen_Printing_Settings));
+                var serializer = new System.Xml.Serialization.XmlSerializer(typeof(Kitchen_Printing_Settings));
                 System.IO.StringWriter writer = new System.IO.StringWriter();
                 // The password is kept in the file encrypted for this Windows user
                 var copy = (Kitchen_Printing_Settings)cnf.MemberwiseClone();
                 if (cnf.Password != null) copy.Password = Convert.ToBase64String(System.Security.Cryptography.ProtectedData.Protect(System.Text.Encoding.UTF8.GetBytes(cnf.Password), null, System.Security.Cryptography.DataProtectionScope.CurrentUser));
-                x.Serialize(writer, copy);
+                serializer.Serialize(writer, copy);
                 string s = writer.ToString();
                 writer.Close();
                 System.IO.File.WriteAllText(conf_file, s);
@@ -108,9 +108,9 @@ namespace SolviLor
 
                 string s = System.IO.File.ReadAllText(conf_file);
                 // Start deserialisation
-                var x = new System.Xml.Serialization.XmlSerializer(typeof(Kitchen_Printing_Settings));
+                var serializer = new System.Xml.Serialization.XmlSerializer(typeof(Kitchen_Printing_Settings));
                 System.IO.StringReader objStreamReader = new System.IO.StringReader(s);
-                var SettingsObj = (Kitchen_Printing_Settings)x.Deserialize(objStreamReader);
+                var SettingsObj = (Kitchen_Printing_Settings)serializer.Deserialize(objStreamReader);
                 objStreamReader.Close();
                 objStreamReader.Dispose();
                 // A password saved before it was encrypted is kept as it stands
